@@ -96,7 +96,8 @@ namespace PLC1x
             {
                 // A saved port that is not in the list is ignored, and the first port stays
                 // selected.
-                cbPorts.SelectedItem=Settings.Default.sPortName;
+                if (cbPorts.Items.Contains(Settings.Default.sPortName))
+                    cbPorts.SelectedItem=Settings.Default.sPortName;
             }
             catch { }
 
