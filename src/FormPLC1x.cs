@@ -379,8 +379,9 @@ namespace PLC1x
         void PrgRead()
         {
             string aResult;
+            // Lines end in "\n" alone, as .NET's RichTextBox keeps them; Mono's would keep "\r\n".
             if (mComm.Execute("show", out aResult) == Communicator.TresCodes.resSuccess)
-                tbProgram.Text = aResult;
+                tbProgram.Text = aResult.Replace("\r\n", "\n");
         }
 
         void PrgFlashSave()
@@ -522,7 +523,7 @@ namespace PLC1x
             {
                 using (StreamReader Reader=new StreamReader(dlgOpen.FileName, Encoding.Default))
                 {
-                    tbProgram.Text=Reader.ReadToEnd();
+                    tbProgram.Text=Reader.ReadToEnd().Replace("\r\n", "\n");
                 }
             }
             catch (Exception)
