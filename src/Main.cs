@@ -189,23 +189,23 @@ namespace PLC1x
 			// With a zero timeout, a concurrent call returns resBusy at once instead of waiting.
 			if (!Lock(0))
 				return TresCodes.resBusy;
-			// Discards stale bytes so earlier replies are not read as the answer to this command.
-			mProto.Flush();
-			mProto.SetTimeOut(aTimeOut);
-			try
-			{
-				mProto.Send(aCmd + "\r");
-			}
-			catch
-			{
-				throw new ECommunication("Ошибка доступа к порту ввода-вывода!");
-			}
 			string str = "";
 			int aProgress;
 			TresCodes aCode;
 
 			try
 			{
+				// Discards stale bytes so earlier replies are not read as the answer to this command.
+				mProto.Flush();
+				mProto.SetTimeOut(aTimeOut);
+				try
+				{
+					mProto.Send(aCmd + "\r");
+				}
+				catch
+				{
+					throw new ECommunication("Ошибка доступа к порту ввода-вывода!");
+				}
 				do
 				{
 					mProto.Read(ref str);

@@ -44,6 +44,21 @@ namespace PLC1x.Tests
         }
 
         [Fact]
+        public void ExecuteFreesTheLineAfterAPortError()
+        {
+            Communicator aComm = new Communicator(null);
+            ECommunication e = Assert.Throws<ECommunication>(() => aComm.Execute("V"));
+            Assert.Equal("Ошибка доступа к порту ввода-вывода!", e.Message);
+
+            aComm.SetProto(new FakeProto(">"));
+            Communicator.TresCodes aCode = Communicator.TresCodes.resUnknown;
+            Thread aConsole = new Thread(() => aCode = aComm.Execute("V"));
+            aConsole.Start();
+            aConsole.Join();
+            Assert.Equal(Communicator.TresCodes.resSuccess, aCode);
+        }
+
+        [Fact]
         public void ExecuteIsBusyWhileAnotherThreadHoldsTheLine()
         {
             FakeProto aProto = new FakeProto(">");
