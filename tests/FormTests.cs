@@ -56,7 +56,7 @@ namespace PLC1x.Tests
                 Ui.Raise(aMenu, "OnItemClicked", aArgs);
                 return null;
             }
-            return Ui.Answer(aAnswer, () => Ui.Raise(aMenu, "OnItemClicked", aArgs));
+            return Ui.Answer(() => Ui.Raise(aMenu, "OnItemClicked", aArgs), aAnswer);
         }
 
         string Console(string aCommand)
@@ -206,7 +206,7 @@ namespace PLC1x.Tests
             aJog.Controls["txtSpeed"].Text = "1500";
             Assert.Equal("Контроллер*", aTab.Text);
             Assert.Equal("Параметры были изменены! Сохранить?",
-                Ui.Answer(DialogResult.Yes, () => aTabs.SelectedIndex = 1));
+                Ui.Answer(() => aTabs.SelectedIndex = 1, DialogResult.Yes));
             Assert.Equal(1, aTabs.SelectedIndex);
             Assert.Equal("Контроллер", aTab.Text);
             Assert.Contains("speed=1500|accel=500", Console("jog"));
@@ -222,15 +222,14 @@ namespace PLC1x.Tests
             Assert.True(Ui.WaitFor(() => aJog.Controls["txtSpeed"].Text == "1000"));
 
             aJog.Controls["txtSpeed"].Text = "abc";
-            string aError = null;
-            Ui.Answer(DialogResult.Yes, () => aError = Ui.Answer(DialogResult.OK, () => aTabs.SelectedIndex = 0));
-            Assert.Equal("Недопустимое значение", aError);
+            Assert.Equal("Недопустимое значение",
+                Ui.Answer(() => aTabs.SelectedIndex = 0, DialogResult.Yes, DialogResult.OK));
             Assert.Same(aTab, aTabs.SelectedTab);
             Assert.Equal("Контроллер*", aTab.Text);
 
-            Ui.Answer(DialogResult.Cancel, () => aTabs.SelectedIndex = 0);
+            Ui.Answer(() => aTabs.SelectedIndex = 0, DialogResult.Cancel);
             Assert.Same(aTab, aTabs.SelectedTab);
-            Ui.Answer(DialogResult.No, () => aTabs.SelectedIndex = 0);
+            Ui.Answer(() => aTabs.SelectedIndex = 0, DialogResult.No);
             Assert.Equal(0, aTabs.SelectedIndex);
             Assert.Equal("Контроллер", aTab.Text);
             Assert.Contains("speed=1000|accel=500", Console("jog"));

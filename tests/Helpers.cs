@@ -106,26 +106,28 @@ namespace PLC1x.Tests
         }
 
         /// <summary>
-        /// Runs aAction, answers the message box it shows with aAnswer and returns that box's text.
+        /// Runs aAction, answers the message boxes it shows with aAnswers in turn and returns the
+        /// text of the last one.
         /// </summary>
-        public static string Answer(DialogResult aAnswer, Action aAction)
+        public static string Answer(Action aAction, params DialogResult[] aAnswers)
         {
             string aText = null;
+            List<Form> aAnswered = new List<Form>();
             System.Windows.Forms.Timer aTimer = new System.Windows.Forms.Timer();
             aTimer.Interval = 50;
             aTimer.Tick += delegate
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().ToList())
-                    if (aForm.Modal && aText == null)
+                    if (aForm.Modal && !aAnswered.Contains(aForm) && aAnswered.Count < aAnswers.Length)
                     {
                         aText = Get<string>(aForm, "msgbox_text");
-                        aTimer.Stop();
-                        aForm.DialogResult = aAnswer;
+                        aForm.DialogResult = aAnswers[aAnswered.Count];
+                        aAnswered.Add(aForm);
                     }
             };
             aTimer.Start();
             aAction();
-            WaitFor(() => aText != null);
+            WaitFor(() => aAnswered.Count == aAnswers.Length);
             aTimer.Dispose();
             return aText;
         }
