@@ -415,10 +415,10 @@ namespace PLC1x
             bool rres = true;
             Communicator.TresCodes aCmdRes;
             string aErr="";
-            // Tracks the text offset of the line being sent, minus one. This offset is used only
-            // when the error reply carries no parsable position. For the lines "ab","cd", it is -1
-            // while "ab" is sent and 2 while "cd" is sent.
-            int aErrOfs=-2;
+            // Tracks the text offset of the line being sent. This offset is used only when the
+            // error reply carries no parsable position. For the lines "ab","cd", it is 0 while
+            // "ab" is sent and 3 while "cd" is sent.
+            int aErrOfs=-1;
 
             // The program is sent line by line between "Beginp" and "endp". Sending stops at the
             // first reply that is not resGoOn. "endp" is sent even after an error so that the
@@ -469,7 +469,8 @@ namespace PLC1x
                     tbProgram.SelectionStart = aErrChar;
                     tbProgram.SelectionLength = 0;
 
-                    labPrgErr.Text = aErr.Substring(aErr.IndexOf("):") + 3);
+                    int aTextPos = aErr.IndexOf("):");
+                    labPrgErr.Text = (aTextPos >= 0) ? aErr.Substring(aTextPos + 3) : aErr;
                     rres = false;
                 }
             }
@@ -503,7 +504,7 @@ namespace PLC1x
 
             // The highlight runs from aOfs to the next newline. Otherwise it runs to the end of
             // the text, which covers the last line.
-            if (aNL > 0)
+            if (aNL >= 0)
                 tbProgram.SelectionLength = aNL - aOfs;
             else
                 tbProgram.SelectionLength = tbProgram.Text.Length - aOfs;

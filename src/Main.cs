@@ -88,7 +88,10 @@ namespace PLC1x
 			if (!Monitor.TryEnter(semaphore, aTimeOut))
 				return false;
 			if (mBusy)
+			{
+				Monitor.Exit(semaphore);
 				return false;
+			}
 			else
 				return mBusy = true;
 		}
@@ -235,7 +238,7 @@ namespace PLC1x
 								// number is dropped without calling OnExecute.
 								continue; //Для простоты считаем что это просто анализируемое нами эхо потока
 							case '-':
-								if (str[1] == ' ')
+								if (str.Length > 1 && str[1] == ' ')
 								{
 									aCode = TresCodes.resBusy;
 									break;

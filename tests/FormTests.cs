@@ -154,6 +154,13 @@ namespace PLC1x.Tests
             Assert.Equal(6, Program.SelectionStart);
             Click("tbLoadPLC");
             Assert.Equal("speed 100\nmove 1000\nwait 500\nmove 0", Program.Text);
+
+            // An error with no position puts the caret at the line that was sent.
+            Get<Communicator>("mComm").SetProto(new FakeProto("*", "!Ошибка", ">"));
+            Program.Select(12, 0);
+            Click("tbSavePLC");
+            Assert.Equal(0, Program.SelectionStart);
+            Assert.Equal("!Ошибка", Get<Label>("labPrgErr").Text);
         }
 
         [Fact]
