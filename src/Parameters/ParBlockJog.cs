@@ -60,13 +60,15 @@ namespace PLC1x.Parameters
         public void StoreParameters()
         {
             string aResult;
+            int aTextPos;
             switch (mComm.Execute("jog speed=" + txtSpeed.Text + " accel=" + txtAccel.Text, out aResult))
             {
                 case Communicator.TresCodes.resSuccess:
                     Changed = false;
                     break;
                 case Communicator.TresCodes.resError:
-                    throw new ECommunication(aResult.Substring(aResult.IndexOf("):") + 3), aResult);
+                    aTextPos = aResult.IndexOf("):");
+                    throw new ECommunication((aTextPos >= 0) ? aResult.Substring(aTextPos + 3) : aResult, aResult);
                 default:
                     throw new ECommunication("Неверный ответ контроллера");
             }
