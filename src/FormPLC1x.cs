@@ -395,8 +395,10 @@ namespace PLC1x
                         tbProgram.Modified = false;
                         break;
                     case Communicator.TresCodes.resError:
-                        // The error text follows "):" plus the separator characters.
-                        labPrgErr.Text = Result.Substring(Result.IndexOf("):") + 3);
+                        // The error text follows "):" plus the separator characters. A reply
+                        // without a position is shown whole.
+                        int aTextPos = Result.IndexOf("):");
+                        labPrgErr.Text = (aTextPos >= 0) ? Result.Substring(aTextPos + 3) : Result;
                         break;
                     default:
                         throw new ECommunication("Неверный ответ контроллера");
